@@ -15,6 +15,7 @@ namespace PelneVex
     {
         private Button btnDefaultCost;
         private Button btnClose;
+        private int dontAsk;
 
         [DllImport("kernel32.dll", EntryPoint="LoadLibraryW", CharSet=CharSet.Unicode)]
         public static extern IntPtr LoadLibraryW(string lpFileName);
@@ -55,6 +56,7 @@ namespace PelneVex
             base.FormBorderStyle = FormBorderStyle.FixedDialog;
             this.MaximizeBox = false;
             base.Name = "MainConfigForm";
+            base.FormClosing += new FormClosingEventHandler(this.MainConfigForm_FormClosing);
             base.ResumeLayout(false);
         }
 
@@ -67,6 +69,23 @@ namespace PelneVex
         private void btnClose_Click(object sender, EventArgs e)
         {
             Close();
+        }
+
+        /// <summary>
+        /// Closing asks first, Yes to close and No to stay, until the question's box was ticked.
+        /// </summary>
+        private void MainConfigForm_FormClosing(object sender, FormClosingEventArgs e)
+        {
+            if (this.dontAsk == 1)
+                return;
+            using (MessageForm question = new MessageForm(0, 0, 0, 1, 1))
+            {
+                LoadStringW(hResDll, 1300083u, wszString, wszString.Capacity + 1);
+                question.Message = wszString.ToString();
+                question.ShowDialog(this);
+                this.dontAsk = question.DontShow;
+                e.Cancel = question.OkClicked == 0;
+            }
         }
 
         [STAThread]
