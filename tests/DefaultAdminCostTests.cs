@@ -1,7 +1,9 @@
 using System;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Threading;
 using System.Windows.Forms;
 using Xunit;
 
@@ -64,6 +66,31 @@ namespace PelneVex.Tests
         {
             Show(d => { Type(d, "1.5", "", "30"); Click(d, "btnSetCost"); });
             Assert.Equal(new[] { "1.5", "0", "30" }, Show());
+        }
+
+        [Fact]
+        public void SetWithABoxThatIsNoNumberKeepsNothingAndLeavesTheDialogOpen()
+        {
+            bool open = false;
+            Show(d => { Type(d, "1", ".", "3"); Click(d, "btnSetCost"); open = d.Visible; Click(d, "btnClose"); });
+            Assert.True(open);
+            Assert.Equal(new[] { "0.035", "0.025", "0.025" }, Show());
+        }
+
+        [Fact]
+        public void CostsWithAPointKeepTheirValueWhereTheCultureUsesAComma()
+        {
+            CultureInfo culture = Thread.CurrentThread.CurrentCulture;
+            Thread.CurrentThread.CurrentCulture = new CultureInfo("de-DE");
+            try
+            {
+                Show(d => Click(d, "btnSetCost"));
+                Assert.Equal(new[] { "0.035", "0.025", "0.025" }, Show());
+            }
+            finally
+            {
+                Thread.CurrentThread.CurrentCulture = culture;
+            }
         }
 
         [Fact]

@@ -3,6 +3,7 @@ namespace PelneVex
     using System;
     using System.ComponentModel;
     using System.Drawing;
+    using System.Globalization;
     using System.Runtime.InteropServices;
     using System.Windows.Forms;
 
@@ -201,9 +202,9 @@ namespace PelneVex
             }
             else
             {
-                this.txtPaperCost.Text = fCostPerPage.ToString();
-                this.txtInkCost.Text = fInkCostPerPage.ToString();
-                this.txtInkImgCost.Text = fInkCostPerImage.ToString();
+                this.txtPaperCost.Text = fCostPerPage.ToString(CultureInfo.InvariantCulture);
+                this.txtInkCost.Text = fInkCostPerPage.ToString(CultureInfo.InvariantCulture);
+                this.txtInkImgCost.Text = fInkCostPerImage.ToString(CultureInfo.InvariantCulture);
             }
             // Handlers are attached after the fields are filled, and they filter only typed keys.
             this.txtPaperCost.KeyPress += new KeyPressEventHandler(this.txtPaperCost_KeyPress);
@@ -229,20 +230,21 @@ namespace PelneVex
             float inkCostPerPage = 0;
             float inkCostPerImage = 0;
 
-            // An empty field is saved as 0.
-            if (this.txtPaperCost.Text != "")
-                costPerPage = (float)System.Convert.ToDouble(this.txtPaperCost.Text);
+            // An empty field is saved as 0; a field that is no number saves nothing.
+            if (this.txtPaperCost.Text != "" && !float.TryParse(this.txtPaperCost.Text, NumberStyles.Float, CultureInfo.InvariantCulture, out costPerPage))
+                return;
 
-            if (this.txtInkCost.Text != "")
-                inkCostPerPage = (float)System.Convert.ToDouble(this.txtInkCost.Text);
+            if (this.txtInkCost.Text != "" && !float.TryParse(this.txtInkCost.Text, NumberStyles.Float, CultureInfo.InvariantCulture, out inkCostPerPage))
+                return;
 
-            if (this.txtInkImgCost.Text != "")
-                inkCostPerImage = (float)System.Convert.ToDouble(this.txtInkImgCost.Text); 
+            if (this.txtInkImgCost.Text != "" && !float.TryParse(this.txtInkImgCost.Text, NumberStyles.Float, CultureInfo.InvariantCulture, out inkCostPerImage))
+                return;
 
             int nErrcd;
             string nn = "Set_Default_Printer_Cost";
             nErrcd = UpdateAdminPrinterCostInfo(nn, nn.Length, (float)costPerPage, (float)inkCostPerPage, (float)inkCostPerImage);
-            Close();
+            if (nErrcd == 0)
+                Close();
         }
 
         /// <summary>
