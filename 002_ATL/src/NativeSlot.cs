@@ -19,13 +19,13 @@ namespace ATL
     [SpecialName]
     public static unsafe void CopyFrom(NativeSlot* p, NativeSlot* s)
     {
-        Module1.ahl(p, s);
+        Module1.CopySlot(p, s);
     }
 
     [SpecialName]
     public static unsafe void Release(NativeSlot* p)
     {
-        Module1.aho(p);
+        Module1.ReleaseSlot(p);
     }
 		}
 }

@@ -18,7 +18,7 @@ namespace NativeTemplates
 			NativeHandle* r)
 		{
 			// Both pointers pass to native code unchanged; nothing here checks them for null.
-			Module1.na(p, r);
+			Module1.AssignHandle(p, r);
 		}
 
 		[SpecialName]
@@ -26,7 +26,7 @@ namespace NativeTemplates
 			NativeHandle* p)
 		{
 			// Same pass-through as Assign, with no null check.
-			Module1.ow(p);
+			Module1.ReleaseHandle(p);
 		}
 	}
 }
