@@ -93,7 +93,7 @@ namespace PelneVex
             this.bTnOk.Name = "bTnOk";
             this.bTnOk.Size = new Size(0x4b, 0x17);
             this.bTnOk.TabIndex = 1;
-            this.bTnOk.Click += new EventHandler(this.button1_Click);
+            this.bTnOk.Click += new EventHandler(this.bTnOk_Click);
             this.bTnCancel.Font = new Font("Arial", 8.25f, FontStyle.Bold, GraphicsUnit.Point, 0);
             this.bTnCancel.ForeColor = SystemColors.ActiveCaptionText;
             this.bTnCancel.Image = (Image) resources.GetObject("bTnCancel.Image");
@@ -185,7 +185,7 @@ namespace PelneVex
         /// DontShow is read from the checkbox only when a button is clicked. Closing from the title
         /// bar leaves OkClicked, CancelClicked and DontShow at 0.
         /// </summary>
-        private void button1_Click(object sender, EventArgs e)
+        private void bTnOk_Click(object sender, EventArgs e)
         {
             if (checkBoxDontShow.Checked == true)
                 this.DontShow = 1;
