@@ -241,8 +241,8 @@ namespace PelneVex
                 return;
 
             int nErrcd;
-            string nn = "Set_Default_Printer_Cost";
-            nErrcd = UpdateAdminPrinterCostInfo(nn, nn.Length, (float)costPerPage, (float)inkCostPerPage, (float)inkCostPerImage);
+            string printerName = "Set_Default_Printer_Cost";
+            nErrcd = UpdateAdminPrinterCostInfo(printerName, printerName.Length, costPerPage, inkCostPerPage, inkCostPerImage);
             if (nErrcd == 0)
                 Close();
         }
