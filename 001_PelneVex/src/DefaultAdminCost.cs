@@ -143,12 +143,12 @@ namespace PelneVex
         }
 
         /// <summary>
-        /// Typed keys are limited to digits, backspace (8) and a single '.'. A second '.' is
+        /// Typed keys are limited to digits, backspace and a single '.'. A second '.' is
         /// dropped while the text already holds one.
         /// </summary>
         private void txtInkCost_KeyPress(object sender, KeyPressEventArgs e)
         {
-            if (!char.IsDigit(e.KeyChar) && e.KeyChar != 8 && e.KeyChar != '.')
+            if (!char.IsDigit(e.KeyChar) && e.KeyChar != (char)Keys.Back && e.KeyChar != '.')
                 e.Handled = true;
             else
             {
@@ -160,7 +160,7 @@ namespace PelneVex
 
         private void txtPaperCost_KeyPress(object sender, KeyPressEventArgs e)
         {
-            if (!char.IsDigit(e.KeyChar) && e.KeyChar != 8 && e.KeyChar != '.')
+            if (!char.IsDigit(e.KeyChar) && e.KeyChar != (char)Keys.Back && e.KeyChar != '.')
                 e.Handled = true;
             else
             {
@@ -214,7 +214,7 @@ namespace PelneVex
 
         private void txtInkImgCost_KeyPress(object sender, KeyPressEventArgs e)
         {
-            if (!char.IsDigit(e.KeyChar) && e.KeyChar != 8 && e.KeyChar != '.')
+            if (!char.IsDigit(e.KeyChar) && e.KeyChar != (char)Keys.Back && e.KeyChar != '.')
                 e.Handled = true;
             else
             {
